@@ -244,7 +244,16 @@ namespace UnityEngine
         public AudioSource audio => GetComponent<AudioSource>();
         public Renderer renderer => GetComponent<Renderer>();
 
-        public void SetActive(bool value) => activeSelf = value;
+        // An AudioSource set to play on awake starts when its object is activated.
+        public void SetActive(bool value)
+        {
+            if (value && !activeSelf && audio?.playOnAwake == true)
+            {
+                audio.Play();
+            }
+
+            activeSelf = value;
+        }
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -347,7 +356,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1, pitch = 1;
-        public bool mute, isPlaying;
+        public bool mute, isPlaying, playOnAwake;
 
         public void Play() => isPlaying = true;
 
