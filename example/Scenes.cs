@@ -49,7 +49,7 @@ public static class Scenes
             game.startSpicaBot = Make("SpikesBot", -2, -3.3f);
             game.startSpicaBotChild = Box("SpicaBot", -2, -3.3f, 1, 0.4f, "Spica", game.startSpicaBot);
             Box("Energy", -1, 1.5f, 0.5f, 0.5f, "Energy").AddComponent<EnergyEnergyScript>();
-            var over = Make("GameOver", 0, 0);
+            var over = game.gameOverScene = Make("GameOver", 0, 0);
             var top = Make("GameOverTop", 0, 3, parent: over).AddComponent<GameOverTopSpikes>();
             top.player = player;
             top.score = game.scoreText;

@@ -13,6 +13,8 @@ public class GameController : MonoBehaviour
 
     public bool gameOver;
 
+    public GameObject gameOverScene;
+
     private float spawnX;
 
     public bool spodnjiDotik;
@@ -84,6 +86,11 @@ public class GameController : MonoBehaviour
         vector.x = Input.acceleration.x;
         transform.Translate(new Vector3(0f, hitrost*Time.deltaTime*0.2f, 0f));
         transform.Translate(vector*0.2f);
+        if (gameOver)
+        {
+            gameOverScene.SetActive(true);
+        }
+
         if (score > 2 && block1)
         {
             startSpicaTopChild.animation.Play("TopSpikesGor");
