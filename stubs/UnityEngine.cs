@@ -275,9 +275,6 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public Animation animation => gameObject.animation;
         public AudioSource audio => gameObject.audio;
-        public Renderer renderer => gameObject.renderer;
-
-        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
     public class Transform : Component
