@@ -10,6 +10,8 @@ using Xunit;
 
 public class ParachutecityTests : Reset
 {
+    static GameControllerC Controller() => GameObject.Find("GameController").GetComponent<GameControllerC>();
+
     static GameControllerC Play()
     {
         Scenes.Start("002");
@@ -17,7 +19,7 @@ public class ParachutecityTests : Reset
         Input.fire1 = true;
         Engine.Run(1 / 60f);
         Input.fire1 = false;
-        return GameObject.Find("GameController").GetComponent<GameControllerC>();
+        return Controller();
     }
 
     static void Press(string zone)
@@ -45,7 +47,7 @@ public class ParachutecityTests : Reset
         PlayerPrefs.SetInt("music", 1);
         Scenes.Start("002");
         Engine.Run(0.5f);
-        var game = GameObject.Find("GameController").GetComponent<GameControllerC>();
+        var game = Controller();
         Assert.Equal(0, game.speed);
         Assert.Equal("4", game.bestText.GetComponent<TextMesh>().text);
         Assert.InRange(game.black.color.a, 0.01f, 0.99f);
@@ -194,16 +196,16 @@ public class ParachutecityTests : Reset
         Press("Restart");
         Engine.Run(1.5f);
         Input.fire1 = false;
-        Assert.Same(game, GameObject.Find("GameController").GetComponent<GameControllerC>());
+        Assert.Same(game, Controller());
 
         game = LoseOnFinish();
         Press("Restart");
         Engine.Run(1.1f);
         Assert.InRange(game.black.color.a, 0.5f, 1f);
-        Assert.Same(game, GameObject.Find("GameController").GetComponent<GameControllerC>());
+        Assert.Same(game, Controller());
         Engine.Run(0.2f);
         Input.fire1 = false;
-        Assert.NotSame(game, GameObject.Find("GameController").GetComponent<GameControllerC>());
+        Assert.NotSame(game, Controller());
 
         LoseOnFinish();
         Press("Menu");
