@@ -117,7 +117,7 @@ public class SpicaPlavTests : Reset
     }
 
     [Fact]
-    public void PastScoreTwoTheSpikesStayAndPastTwelveTheSpeedChangesOnce()
+    public void PastScoreTwoTheSpikesStillMoveAndPastTwelveTheSpeedChangesOnce()
     {
         var game = Level();
         game.hitrost = 0;
@@ -126,7 +126,10 @@ public class SpicaPlavTests : Reset
         Assert.Equal("TopSpikesGor", game.startSpicaTopChild.animation.lastPlayed);
         game.zgornjiDotik = true;
         Engine.Run(0.1f);
-        Assert.Equal(-2f, game.startSpicaBot.transform.position.x);
+        Assert.NotEqual(-2f, game.startSpicaBot.transform.position.x);
+        game.spodnjiDotik = true;
+        Engine.Run(0.1f);
+        Assert.Equal("TopSpikesDol", game.startSpicaTopChild.animation.lastPlayed);
 
         game.score = 13;
         Engine.Run(0.1f);

@@ -111,7 +111,7 @@ public class GameController : MonoBehaviour
             block3 = false;
         }
 
-        if (level1)
+        if (level1 || level2)
         {
             if (spodnjiDotik)
             {
