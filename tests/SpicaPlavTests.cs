@@ -117,7 +117,7 @@ public class SpicaPlavTests : Reset
     }
 
     [Fact]
-    public void PastScoreTwoTheSpikesStillMoveAndPastTwelveTheSpeedChangesOnce()
+    public void PastScoreTwoTheSpikesStillMoveAndPastTwelveAndEighteenTheSpeedChanges()
     {
         var game = Level();
         game.hitrost = 0;
@@ -134,6 +134,9 @@ public class SpicaPlavTests : Reset
         game.score = 13;
         Engine.Run(0.1f);
         Assert.Equal(-5f, game.hitrost);
+        game.score = 19;
+        Engine.Run(0.1f);
+        Assert.Equal(-10f, game.hitrost);
     }
 
     [Fact]

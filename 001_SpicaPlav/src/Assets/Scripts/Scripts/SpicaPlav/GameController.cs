@@ -71,7 +71,7 @@ public class GameController : MonoBehaviour
     {
         block1 = true;
         block2 = true;
-        block4 = true;
+        block3 = true;
         prviDotik = true;
     }
 
