@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -20,26 +19,20 @@ public class EnergyEnergyScript : MonoBehaviour
     {
         if (vec)
         {
-            var y1 = transform.localScale.y;
-            y1 = y1 + 0.04f;
             var localScale = transform.localScale;
-            localScale.y = y1;
-            var result = (transform.localScale = localScale);
-            var x = transform.localScale.x;
-            x = x + 0.04f;
+            localScale.y += 0.04f;
+            transform.localScale = localScale;
             var localScale2 = transform.localScale;
-            localScale2.x = x;
-            var result2 = (transform.localScale = localScale2);
+            localScale2.x += 0.04f;
+            transform.localScale = localScale2;
             if (!(gameObject.transform.localScale.x < 1))
             {
-                float obj = 1;
                 var localScale3 = transform.localScale;
-                localScale3.y = obj;
-                var result3 = (transform.localScale = localScale3);
-                float obj2 = 1;
+                localScale3.y = 1;
+                transform.localScale = localScale3;
                 var localScale4 = transform.localScale;
-                localScale4.x = obj2;
-                var result4 = (transform.localScale = localScale4);
+                localScale4.x = 1;
+                transform.localScale = localScale4;
                 vec = false;
             }
         }

@@ -116,10 +116,9 @@ public class GameController : MonoBehaviour
             if (spodnjiDotik)
             {
                 spawnX = UnityEngine.Random.Range(-2f, 2f);
-                var y = spawnX;
                 var position = startSpicaTop.transform.position;
-                position.x = y;
-                var result = (startSpicaTop.transform.position = position);
+                position.x = spawnX;
+                startSpicaTop.transform.position = position;
                 startSpicaTopChild.animation.Play("TopSpikesDol");
                 spodnjiDotik = false;
                 startSpicaBotChild.animation.Play("BotSpikeDol");
@@ -128,10 +127,9 @@ public class GameController : MonoBehaviour
             if (zgornjiDotik)
             {
                 spawnX = UnityEngine.Random.Range(-2f, 2f);
-                var y2 = spawnX;
                 var position2 = startSpicaBot.transform.position;
-                position2.x = y2;
-                var result2 = (startSpicaBot.transform.position = position2);
+                position2.x = spawnX;
+                startSpicaBot.transform.position = position2;
                 startSpicaBotChild.animation.Play("BotSpikeGor");
                 if (!prviDotik)
                 {

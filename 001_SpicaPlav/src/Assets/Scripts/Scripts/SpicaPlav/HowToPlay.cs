@@ -19,19 +19,17 @@ public class HowToPlay : MonoBehaviour
         howToFirst = PlayerPrefs.GetInt("howToFirst");
         if (howToFirst == 0)
         {
-            var y = -10f;
             var position = moveables.transform.position;
-            position.x = y;
-            var result = (moveables.transform.position = position);
+            position.x = -10f;
+            moveables.transform.position = position;
             PlayerPrefs.SetInt("howToFirst", 1);
         }
 
         if (howToFirst == 1)
         {
-            var y2 = 0f;
             var position2 = moveables.transform.position;
-            position2.x = y2;
-            var result2 = (moveables.transform.position = position2);
+            position2.x = 0f;
+            moveables.transform.position = position2;
         }
     }
 

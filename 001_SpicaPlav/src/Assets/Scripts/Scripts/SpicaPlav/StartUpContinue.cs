@@ -16,8 +16,7 @@ public class StartUpContinue : MonoBehaviour
 
     public virtual void OnMouseDown()
     {
-        var flag = true;
-        if (spica.renderer.enabled == flag)
+        if (spica.renderer.enabled)
         {
             PlayerPrefs.SetInt("isStart", 1);
             Application.LoadLevel("MainMenu");

@@ -20,9 +20,8 @@ public class StartUpTilt : MonoBehaviour
     {
         spica.renderer.enabled = true;
         PlayerPrefs.SetInt("input", 1);
-        var y = 1.1f;
         var position = spica.transform.position;
-        position.x = y;
-        var result = (spica.transform.position = position);
+        position.x = 1.1f;
+        spica.transform.position = position;
     }
 }

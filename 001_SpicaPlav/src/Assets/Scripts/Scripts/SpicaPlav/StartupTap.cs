@@ -26,10 +26,9 @@ public class StartupTap : MonoBehaviour
     {
         spica.renderer.enabled = true;
         PlayerPrefs.SetInt("input", 0);
-        var y = -1.2f;
         var position = spica.transform.position;
-        position.x = y;
-        var result = (spica.transform.position = position);
+        position.x = -1.2f;
+        spica.transform.position = position;
         PlayerPrefs.SetInt("isStart", 0);
     }
 }
