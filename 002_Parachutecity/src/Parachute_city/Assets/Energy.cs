@@ -34,7 +34,7 @@ public class Energy : MonoBehaviour {
 
 	}
 
-    public IEnumerator EnegryUp()
+    public IEnumerator EnergyUp()
     {
         move = false;
 

@@ -75,7 +75,7 @@ public class GameControllerC : MonoBehaviour
 
         StartCoroutine(FadeIn());
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         highScore = PlayerPrefs.GetInt("Best");
 
@@ -252,7 +252,7 @@ public class GameControllerC : MonoBehaviour
 
             if (Input.GetButtonDown("Fire1") && hitInfo.collider.tag == "Menu" && canClick && !blocker)
             {
-                StartCoroutine(FadeOut1());
+                StartCoroutine(FadeOutToMenu());
             }
 
         }
@@ -661,7 +661,7 @@ public class GameControllerC : MonoBehaviour
         startFadeBlack = false;
     }
 
-    IEnumerator FadeOut1()
+    IEnumerator FadeOutToMenu()
     {
 
         blocker = true;

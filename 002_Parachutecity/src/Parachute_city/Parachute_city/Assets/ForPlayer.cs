@@ -67,7 +67,7 @@ public class ForPlayer : MonoBehaviour {
 
         if (other.tag == "Energy")
         {
-            StartCoroutine(energyScript.EnegryUp());
+            StartCoroutine(energyScript.EnergyUp());
             Destroy(other.gameObject);
             if (sfx == 1) {
                 audio.clip = piano;
