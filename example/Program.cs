@@ -1,4 +1,4 @@
-// The start: plays one part (argument 001 or 002, then optionally the scene to open) in the stand-in
+// Plays one part (argument 001 or 002, then optionally the scene to open) in the stand-in
 // engine. It reads a player's actions from standard input, one a line, runs frames of 1/60 s and
 // on "show" prints what a player would see.
 using System;
